@@ -1,0 +1,9 @@
+/// <summary>
+/// Vertical is 0 and Chanage is 1, by declaration order.
+/// </summary>
+public enum AIType {
+
+    Vertical,
+    Chanage,
+    
+}

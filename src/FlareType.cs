@@ -1,0 +1,8 @@
+/// <summary>
+/// Negative is 0, the default of an unassigned FlareType field.
+/// </summary>
+public enum FlareType {
+
+    Negative,
+    Positive
+}
