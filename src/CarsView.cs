@@ -211,7 +211,7 @@ public class CarsView : ViewMono
                 OnSendMessage(ViewEvent.BuyCar, null);
                 break;
             case "btnGetFreeCoins":
-                GameMgr.Instance.freeType = Free.FreeCoins;
+                GameMgr.Instance.freeType = Free.FreeCar;
                 OnSendMessage(ViewEvent.FreeCoins, null);
                 break;
             case btnColorClose:
@@ -329,6 +329,14 @@ public class CarsView : ViewMono
             case "btnSign4":
                 OnBtnSign();
                 OnSendMessage(ViewEvent.Sign, 4);
+                break;
+            case "btnSign5":
+                OnBtnSign();
+                OnSendMessage(ViewEvent.Sign, 5);
+                break;
+            case "btnSign6":
+                OnBtnSign();
+                OnSendMessage(ViewEvent.Sign, 6);
                 break;
             case "btnSignClose":
                 OnBtnSign();

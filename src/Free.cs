@@ -4,5 +4,8 @@
 public enum Free {
 
     FreeCoins,
-    FreeLife
+    FreeLife,
+    No,
+    FreeCar,
+    FreeMap
 }

@@ -66,6 +66,9 @@ public class GameMgr {
 		highSpeedAll = 0;
 		highSpeedOnce = 0;
 		coins = 0;
+		time = 60;
+		timer = 1;
+		over = false;
 		menuBack = false;
 		start = false;
 		useFull = false;
@@ -372,8 +375,7 @@ public class GameMgr {
 	}
 
 	/// <summary>
-	/// Body tilt per camera view. A bike gets a -15 Z roll in view 0. Index 3 matches no case and
-	/// keeps the previous tilt.
+	/// Body tilt per camera view, 0 to 3. A bike gets a -15 Z roll in view 0.
 	/// </summary>
 	private void SetCarBodyRotate(int index)
 	{
@@ -398,7 +400,7 @@ public class GameMgr {
 			lineCarControl.bodyRotationX = 2;
 			lineCarControl.bodyRotationZ = 4;
 			break;
-		case 4:
+		case 3:
 			lineCarControl.bodyRotationY = 4;
 			lineCarControl.bodyRotationX = 2;
 			lineCarControl.bodyRotationZ = 4;

@@ -111,7 +111,7 @@ public class MapView : ViewMono
                 OnSendMessage(ViewEvent.Locked, 1);
                 break;
             case btnGetFreeCoins:
-                GameMgr.Instance.freeType = Free.FreeCoins;
+                GameMgr.Instance.freeType = Free.FreeCar;
                 OnSendMessage(ViewEvent.FreeCoins);
                 break;
             case "btnGetCoins":

@@ -28,7 +28,7 @@ public class OverView : ViewMono {
                 OnSendMessage(ViewEvent.FreeCoins);
                 break;
             case "btnGetFreeCoins":
-                GameMgr.Instance.freeType = Free.FreeCoins;
+                GameMgr.Instance.freeType = Free.FreeMap;
                 OnSendMessage(ViewEvent.FreeCoins);
                 break;
             case "btnRank":

@@ -55,7 +55,7 @@ public class PauseView : ViewMono {
                 OnSendMessage(ViewEvent.Rank);
                 break;
             case "btnGetFreeCoins":
-                GameMgr.Instance.freeType = Free.FreeCoins;
+                GameMgr.Instance.freeType = Free.FreeMap;
                 OnSendMessage(ViewEvent.FreeCoins);
                 break;
         }

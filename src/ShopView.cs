@@ -65,7 +65,7 @@ public class ShopView : ViewMono
                 OnSendMessage(ViewEvent.Shop, 9);
                 break;
             case "btnGetFreeCoins":
-                GameMgr.Instance.freeType = Free.FreeCoins;
+                GameMgr.Instance.freeType = Free.FreeCar;
                 OnSendMessage(ViewEvent.FreeCoins);
                 break;
         }

@@ -1,0 +1,9 @@
+public class ResManager {
+
+	public static ResManager Instance;
+
+	public ResManager()
+	{
+		Instance = this;
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for the Google Mobile Ads SDK: only the types src/GoogleMobileAds/Common names.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+    }
+
+    public class AdSize
+    {
+    }
+
+    public enum AdPosition
+    {
+        Top,
+        Bottom,
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight,
+        Center
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+    }
+}
