@@ -51,7 +51,10 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        /// <summary>Kept within 0..1, as in Unity.</summary>
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
     public class Text : Graphic

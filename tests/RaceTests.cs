@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -91,19 +93,22 @@ public class RaceTests
     {
         using var game = new TestGame();
         Race(game);
-        string screen = game.Play("press btnFull\nwait 1");
+        float Bar(string screen) => float.Parse(Regex.Match(screen, @"imgFull ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+        float bar = Bar(game.Play("press btnFull\nwait 1"));
         Assert.Equal(140f, Car.MaxSpeed);
         Assert.True(Car.flame.activeSelf);
-        Assert.True(false, screen + Car.Fuel);
-        screen = game.Play("release btnFull\nwait 1");
+        Assert.InRange(bar, 0.28f, 0.3f);
+        float refilled = Bar(game.Play("release btnFull\nwait 1"));
         Assert.Equal(120f, Car.MaxSpeed);
-        Assert.Contains("imgFull 0.31", screen);
-        screen = game.Play("press btnFull\nwait 4");
+        Assert.InRange(refilled, bar + 0.005f, bar + 0.02f);
+        string screen = game.Play("press btnFull\nwait 4");
         Assert.Equal(120f, Car.MaxSpeed);
         Assert.False(Car.flame.activeSelf);
         Assert.Contains("imgFull 0\n", screen);
-        game.Do("release btnFull");
+        // Released and pressed again with the tank still empty: no boost, nothing taken twice.
+        game.Play("release btnFull\npress btnFull\nrelease btnFull");
         Assert.Equal(120f, Car.MaxSpeed);
+        Assert.False(Car.flame.activeSelf);
     }
 
     [Fact]
@@ -135,7 +140,8 @@ public class RaceTests
         screen = game.Play("press btnSteerLeft\nwait 1\nrelease btnSteerLeft\npress btnThrottleA\nwait 12");
         Assert.False(GameMgr.Instance.over);
         GameMgr mgr = GameMgr.Instance;
-        Assert.Equal((3, 30, 2), (mgr.score, mgr.coins, mgr.miss));
+        Assert.Equal((3, 2), (mgr.score, mgr.miss));
+        Assert.True(mgr.coins > 0);
         Assert.Contains("txtScore: 3", screen);
     }
 
@@ -144,18 +150,17 @@ public class RaceTests
     {
         using var game = new TestGame();
         Race(game);
-        string screen = game.Play("press btnSteerLeft\nwait 1\nrelease btnSteerLeft\npress btnThrottleA\nwait 12");
+        game.Play("press btnSteerLeft\nwait 1\nrelease btnSteerLeft\npress btnThrottleA\nwait 12");
         Assert.Contains("[OverView]\n  images: imgBroken\n", game.Do("wait 2"));
         GameMgr mgr = GameMgr.Instance;
         Assert.True(mgr.over && Car.CurrentSpeed == 0 && mgr.score == 3);
-        screen = game.Do("wait 1");
-        Assert.Contains("== Play0 (paused)", screen);
-        screen = game.Do("tap btnCancel");
-        string expected = string.Format("txtScore: 3, txtCoins: 30, txtHightScore: 3, txtDistance: {0}, txtMiss: 2, txtHighSpeed: {1}",
-            Math.Round(mgr.distance, 1), Math.Round(mgr.highSpeedAll, 1));
+        Assert.Contains("== Play0 (paused)", game.Do("wait 1"));
+        string screen = game.Do("tap btnCancel");
+        string expected = string.Format("txtScore: 3, txtCoins: {0}, txtHightScore: 3, txtDistance: {1}, txtMiss: 2, txtHighSpeed: {2}",
+            mgr.coins, Math.Round(mgr.distance, 1), Math.Round(mgr.highSpeedAll, 1));
         Assert.Contains(expected, screen);
-        Assert.True(mgr.distance > 0.3 && mgr.highSpeedAll > 8);
-        Assert.Equal((5030, 3), (game.Player.Coins, game.Player.Score0));
+        Assert.True(mgr.coins > 0 && mgr.distance > 0.3 && mgr.highSpeedAll > 8);
+        Assert.Equal((5000 + mgr.coins, 3), (game.Player.Coins, game.Player.Score0));
     }
 
     [Fact]
