@@ -268,7 +268,6 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
 
-        internal static void CancelInvokes(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == owner); }
 
         /// <summary>
         /// An active, non-kinematic Rigidbody whose non-trigger box begins to overlap another active
@@ -301,7 +300,7 @@ namespace UnityEngine
 
         static bool Overlap(BoxCollider a, BoxCollider b)
         {
-            Vector3 d = (a.transform.position + a.center) - (b.transform.position + b.center);
+            Vector3 d = a.transform.position - b.transform.position;
             return Math.Abs(d.x) * 2 < a.size.x + b.size.x && Math.Abs(d.y) * 2 < a.size.y + b.size.y && Math.Abs(d.z) * 2 < a.size.z + b.size.z;
         }
     }

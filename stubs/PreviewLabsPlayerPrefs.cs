@@ -35,7 +35,7 @@ namespace PreviewLabs
         }
 
         /// <summary>Reads the file again from the current persistentDataPath.</summary>
-        public static void Reload()
+        static void Reload()
         {
             loadedPath = FilePath;
             values = new Dictionary<string, string>();
@@ -65,11 +65,6 @@ namespace PreviewLabs
             File.WriteAllLines(loadedPath, lines);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
         public static void SetInt(string key, int value)
         {
             Set(key, value.ToString(CultureInfo.InvariantCulture));
@@ -81,26 +76,10 @@ namespace PreviewLabs
             return Values.TryGetValue(key, out s) ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
         public static float GetFloat(string key, float defaultValue = 0f)
         {
             string s;
             return Values.TryGetValue(key, out s) ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Set(key, value);
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            string s;
-            return Values.TryGetValue(key, out s) ? s : defaultValue;
         }
 
         /// <summary>Kept as "r,g,b,a".</summary>

@@ -98,8 +98,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var found = new List<T>();
@@ -124,7 +122,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 
         internal bool awoken, started;
@@ -172,7 +169,6 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) { Host.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
         public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(c => c == routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(c => c.owner == this); }
 
         /// <summary>Calls the method after that much scaled time; a missing method logs an error, as in Unity.</summary>
         public void Invoke(string methodName, float time)
@@ -182,10 +178,6 @@ namespace UnityEngine
             else
                 Host.AddInvoke(this, methodName, time);
         }
-
-        public void CancelInvoke() { Host.CancelInvokes(this); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component
@@ -210,7 +202,6 @@ namespace UnityEngine
         }
 
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         /// <summary>Setting the parent keeps the world position, as in Unity.</summary>
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
@@ -230,10 +221,6 @@ namespace UnityEngine
             if (gameObject.activeInHierarchy)
                 Host.WakeTree(gameObject);
         }
-
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public Transform Find(string childName) => children.FirstOrDefault(t => t.name == childName);
     }
 
     public class RectTransform : Transform { }
@@ -251,7 +238,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -269,8 +255,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool mute;
-        public float volume = 1f;
-        public float pitch = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play()
