@@ -85,12 +85,11 @@ public static class Scenes
             "btnRate", "btnBonus", "btnGetFreeCoins", "btnGetCoins", "btnGetTicket", "btnShowSign");
         Txts(p, "txtPlayerCoins", "txtPlayerTickets");
         Transform info = Img(p, "imgCarInfo");
-        Txts(info, "txtMaxSpeed", "txtBrake", "txtMaxFuel", "txtAcc");
+        Txts(info, "txtMaxSpeed", "txtBrake", "txtMaxFuel", "txtAcc", "txtCarCoin");
         Imgs(info, "imgSpeed", "imgBrake", "imgFuel", "imgAcc");
         Img(p, "imgCarInfoToPos");
         GameObject locked = Obj("objLock", p);
         Btn(locked.transform, "btnBuyCar");
-        Txt(locked.transform, "txtCarCoin");
         GameObject unlocked = Obj("objUnLocked", p);
         Btns(unlocked.transform, "btnUp", "btnColor");
         Set(typeof(CarsView), carsView, "objLock", locked);

@@ -34,7 +34,7 @@ public class GarageCarTests
         Assert.Equal(GameData.carFuel[id, 0].ToString(), Txt(screen, "txtMaxFuel"));
         Assert.Equal(GameData.carAcc[id, 0].ToString(), Txt(screen, "txtAcc"));
         bool locked = id != 0;
-        Assert.Equal(locked ? GameData.carPrice[id].ToString() : "", Txt(screen, "txtCarCoin"));
+        Assert.Equal(GameData.carPrice[id].ToString(), Txt(screen, "txtCarCoin"));
         Assert.Equal(locked, Shows(screen, "btnBuyCar"));
         Assert.Equal(locked, Shows(screen, "btnNext(off)"));
         Assert.Equal(!locked, Shows(screen, "btnUp") && Shows(screen, "btnColor"));
