@@ -70,7 +70,10 @@ public class Driver
                 Dropdown dropdown = Find<Dropdown>(name);
                 if (dropdown == null)
                     return "no dropdown \"" + name + "\" on screen\n";
-                Host.Call(() => dropdown.value = (int)Number(word.Length > 2 ? word[2] : ""));
+                int option = (int)Number(word.Length > 2 ? word[2] : "");
+                if (option < 0 || option >= dropdown.options.Count)
+                    return "dropdown \"" + name + "\" has no option " + option + "\n";
+                Host.Call(() => dropdown.value = option);
                 break;
             default:
                 return "unknown command \"" + word[0] + "\"\n";
@@ -116,8 +119,16 @@ public class Driver
         foreach (GameObject go in Host.SceneObjects)
         {
             PlayShare car = go.GetComponent<PlayShare>();
-            if (car != null && go.activeInHierarchy)
-                s.Append("car " + go.name + " at " + go.transform.position + " colour " + car.bodyMaterial.GetColor("_DiffuseColor") + "\n");
+            if (car == null || !go.activeInHierarchy)
+                continue;
+            LineCarControl control = go.GetComponent<LineCarControl>();
+            string shown = string.Join(", ", new[] { control.backCamera, control.rearLight, control.flame }.Where(p => p.activeSelf).Select(p => p.name));
+            s.Append("car " + go.name + " at " + go.transform.position + " colour " + car.bodyMaterial.GetColor("_DiffuseColor")
+                + " shows " + (shown.Length > 0 ? shown : "none"));
+            Transform holder = control.cameraContnier.parent;
+            if (GamePlay.Instance)
+                s.Append(" camera on " + holder.parent.name + "/" + holder.name);
+            s.Append("\n");
         }
         if (GamePlay.Instance)
             s.Append("AI cars on the road: " + Host.SceneObjects.Count(o => o.name.StartsWith("AICar") && o.activeInHierarchy) + "\n");

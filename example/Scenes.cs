@@ -193,8 +193,8 @@ public static class Scenes
         Img(Btn(set, "btnMirrors").transform, "imgMirrors");
         Img(Btn(set, "btnSound").transform, "imgSound");
         Btn(set, "btnCloseSet");
-        pause.dropCamera = Obj("dropCamera", set).AddComponent<Dropdown>();
-        pause.dropControl = Obj("dropControl", set).AddComponent<Dropdown>();
+        pause.dropCamera = Drop(set, "dropCamera", "view 0", "view 1", "view 2", "view 3");
+        pause.dropControl = Drop(set, "dropControl", "tilt", "buttons", "wheel");
 
         var over = View<OverView>(out p);
         over.load = Load(p);
@@ -247,6 +247,14 @@ public static class Scenes
     {
         foreach (string name in names)
             Btn(parent, name);
+    }
+
+    static Dropdown Drop(Transform parent, string name, params string[] options)
+    {
+        var dropdown = Obj(name, parent).AddComponent<Dropdown>();
+        foreach (string option in options)
+            dropdown.options.Add(new Dropdown.OptionData(option));
+        return dropdown;
     }
 
     static void Txt(Transform parent, string name, string text = "")

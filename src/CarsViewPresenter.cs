@@ -333,7 +333,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
     public void BonusStart()
     {
-        if(PlayerManager.Instance.GetTickets(1)&&ViewComponent.bonus.IsOK)
+        if(ViewComponent.bonus.IsOK&&PlayerManager.Instance.GetTickets(1))
         {
             ViewComponent.bonus.StartBonusGame();
             UpdateTickets();
@@ -400,6 +400,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
                 break;
         }
+        UpdateTickets();
 
     }
 

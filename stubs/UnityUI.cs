@@ -74,7 +74,15 @@ namespace UnityEngine.UI
     {
         public class DropdownEvent : UnityEvent<int> { }
 
+        public class OptionData
+        {
+            public string text;
+
+            public OptionData(string text) { this.text = text; }
+        }
+
         public DropdownEvent onValueChanged = new DropdownEvent();
+        public List<OptionData> options = new List<OptionData>();
         int current;
 
         /// <summary>Setting a different value fires onValueChanged, as in Unity.</summary>

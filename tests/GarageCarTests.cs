@@ -189,6 +189,7 @@ public class GarageCarTests
 
         screen = game.Do("tap btnSign0");
         Assert.Equal(4, game.Player.Tickets);
+        Assert.Equal("4", Txt(screen, "txtPlayerTickets"));
 
         screen = game.Play("tap btnShowSign\nwait 1.5");
         Assert.True(Shows(screen, "imgGetSign0"));
@@ -209,7 +210,7 @@ public class GarageCarTests
         using var game = new TestGame();
         CarSelect(game);
         Assert.Equal("3", Txt(game.Do("tap btnBonus"), "txtTickets"));
-        string screen = game.Do("tap btnBonusStart");
+        string screen = game.Play("tap btnBonusStart\ntap btnBonusStart");
         Assert.Equal("2", Txt(screen, "txtTickets"));
         Assert.Equal(2, game.Player.Tickets);
 
