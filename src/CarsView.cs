@@ -217,6 +217,9 @@ public class CarsView : ViewMono
             case btnColorClose:
                 OnSendMessage(ViewEvent.ColorRest, null);
                 OnBtnShowColor();
+                ImgDict[imgCarInfo].gameObject.SetActive(true);
+                objUnLocked.gameObject.SetActive(true);
+                ButtonDict[btnNext].gameObject.SetActive(true);
                 break;
             case btnUpSpeed:
                 OnSendMessage(ViewEvent.Upgrade, 0);
@@ -556,11 +559,11 @@ public class CarsView : ViewMono
     public void CalculateTime(DateTime last, int num)
     {
 
+        dayNum = num;
         if (num > 6)
         {
             return;
         }
-        dayNum = num;
         now = DateTime.Now;
         if ((now - last).Days >= 1)
         {
@@ -580,7 +583,7 @@ public class CarsView : ViewMono
             }
             else
             {
-                h = 24;
+                h = now.Minute * 60 + now.Second < last.Minute * 60 + last.Second ? 0 : 24;
             }
 
             if (now.Minute > last.Minute)
@@ -635,7 +638,7 @@ public class CarsView : ViewMono
                     h--;
                     if (h < 0)
                     {
-                        if (dayNum < 4)
+                        if (dayNum < 7)
                         {
                             ButtonDict["btnSign" + dayNum].gameObject.SetActive(true);
                             for (int i = 0; i <= dayNum; i++)

@@ -426,7 +426,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         }
         if (current.Day > PlayerManager.Instance.player.Day)
         {
-            int h = 24 - current.Hour;
+            int h = 24 - PlayerManager.Instance.player.Hour;
             int k = current.Hour;
             if ((h + k) > 24)
                 return true;

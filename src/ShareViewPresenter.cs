@@ -34,7 +34,7 @@ public class ShareViewPresenter : ViewPresenterMono<ShareViewPresenter, ShareVie
                 GameManager.OpenDownload("com.moto.traffic.speed.mts");
                 break;
             case ViewEvent.Game2:
-                GameManager.OpenDownload("com.moto.traffic.speed.mts");
+                GameManager.OpenDownload("com.example.moregame");
                 break;
             default:
                 // Any event except Game1 or Game2 throws here, so only those two play the click.

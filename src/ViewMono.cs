@@ -46,7 +46,7 @@ public class ViewMono : MonoBehaviour
                 }
                 var tempButton = btn;
                 btn.onClick.AddListener(() => { HandButton(tempButton.gameObject); });
-                ButtonDict.Add(btn.name, tempButton);
+                ButtonDict[btn.name] = tempButton;
             }
         }
     }
@@ -73,7 +73,7 @@ public class ViewMono : MonoBehaviour
                 {
                     Debug.LogError(" TextDict has key:" + txt.name);
                 }
-                TextDict.Add(txt.name, txt);
+                TextDict[txt.name] = txt;
             }
         }
     }
@@ -91,7 +91,7 @@ public class ViewMono : MonoBehaviour
                 {
                     Debug.LogError(" ImgDict has key");
                 }
-                ImgDict.Add(img.name, img);
+                ImgDict[img.name] = img;
             }
         }
     }

@@ -172,6 +172,7 @@ public class GarageCarTests
         screen = game.Do("tap btnColorClose");
         Assert.Contains("colour " + Color.blue, screen);
         Assert.False(Shows(screen, "imgColor"));
+        Assert.True(Shows(screen, "imgCarInfo") && Shows(screen, "btnNext") && Shows(screen, "btnColor"));
 
         game.Restart();
         Assert.Contains("colour " + Color.blue, CarSelect(game));
@@ -202,6 +203,25 @@ public class GarageCarTests
         Assert.True(Shows(screen, "imgGetSign0"));
         Assert.False(Shows(screen, "btnSign0") || Shows(screen, "btnSign1"));
         Assert.Equal(1, game.Player.SignDay);
+
+        // Day six, two seconds before its 24 hours are up: the countdown ends and its button shows.
+        game.Do("tap btnSignClose");
+        game.Player.SignDay = 5;
+        System.DateTime last = System.DateTime.Now.AddSeconds(-86398);
+        (game.Player.Year, game.Player.Month, game.Player.Day) = (last.Year, last.Month, last.Day);
+        (game.Player.Hour, game.Player.Minute, game.Player.Second) = (last.Hour, last.Minute, last.Second);
+        Assert.Matches("^00:00:0[0-2]$", Txt(game.Do("tap btnShowSign"), "txtSign5"));
+        screen = game.Do("wait 4");
+        Assert.True(Shows(screen, "btnSign5"));
+        Assert.Equal("", Txt(screen, "txtSign5"));
+        Assert.Equal("10000", Txt(game.Do("tap btnSign5"), "txtPlayerCoins"));
+
+        // All seven days taken: no button shows again.
+        game.Restart();
+        game.Player.SignDay = 7;
+        CarSelect(game);
+        screen = game.Play("tap btnShowSign\nwait 2");
+        Assert.False(Shows(screen, "btnSign0"));
     }
 
     [Fact]

@@ -137,6 +137,9 @@ public class GarageMenuTests
             game.Do("tap btnType" + i);
             Assert.Equal((Map.Type)i, MapManager.Instance.currentMap.type);
         }
+        Assert.True(GameMgr.Instance.police);
+        game.Do("tap btnType1");
+        Assert.False(GameMgr.Instance.police);
 
         Assert.Contains("> [SDK] load game", game.Do("tap btnPlay"));
         Assert.StartsWith("== Play1\n", game.Do("wait 1.5"));
