@@ -367,11 +367,9 @@ public class CarsView : ViewMono
     public void ShowCar(int id)
     {
         DestroyCar();
-        GameObject obj = Instantiate(GameContext.gameContext.playShare[id].gameObject);
-        this.CurrCarObj = obj;
+        CurrCarObj = Instantiate(GameContext.gameContext.playShare[id].gameObject);
         CurrCarObj.GetComponent<AudioListener>().enabled = false;
-        Rigidbody rb = CurrCarObj.GetComponent<Rigidbody>();
-        rb.isKinematic = true;
+        CurrCarObj.GetComponent<Rigidbody>().isKinematic = true;
         CurrCarObj.transform.SetParent(CarPos, false);
         CurrCarObj.transform.localScale = Vector3.one;
         CurrCarObj.transform.localPosition = Vector3.zero;

@@ -61,16 +61,15 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 ShowColorPanel();
                 break;
             case ViewEvent.ChangeColor:
-                Color c1 = (Color)o;
-                playShare.bodyMaterial.SetColor("_DiffuseColor", c1);
-                CarManager.Instance.currentColor = c1;
+                Color color = (Color)o;
+                playShare.bodyMaterial.SetColor("_DiffuseColor", color);
+                CarManager.Instance.currentColor = color;
                 break;
             case ViewEvent.ApplyColor:
                 ApplyColor();
                 break;
             case ViewEvent.Upgrade:
-                int i = (int)o;
-                Upgrade(i);
+                Upgrade((int)o);
                 break;
             case ViewEvent.Bonus:
                 BonusStart();
@@ -118,8 +117,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 ShowSign();
                 break;
             case ViewEvent.Sign:
-                int day = (int)o;
-                GetSignAward(day);
+                GetSignAward((int)o);
                 break;
         }
         SoundManager.Instance.PlayAudio("click");
@@ -427,10 +425,9 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         if (current.Day > PlayerManager.Instance.player.Day)
         {
             int h = 24 - PlayerManager.Instance.player.Hour;
-            int k = current.Hour;
-            if ((h + k) > 24)
+            if ((h + current.Hour) > 24)
                 return true;
-            else if ((h + k) == 24)
+            else if ((h + current.Hour) == 24)
             {
               if (current.Minute > PlayerManager.Instance.player.Minute)
                     return true;

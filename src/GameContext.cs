@@ -8,7 +8,7 @@ public class GameContext : MonoBehaviour {
 
 	void Awake()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// Only the first GameContext survives. A later copy destroys itself, so the managers below
 		// are built once.

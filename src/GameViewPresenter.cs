@@ -9,18 +9,16 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView>
         switch(ve)
         {
             case ViewEvent.Left:
-                bool leftbool = bool.Parse(o.ToString());
-                UseLeftController(leftbool);
+                UseLeftController((bool)o);
                 break;
             case ViewEvent.Right:
-                bool rightbool = bool.Parse(o.ToString());
-                UseRightController(rightbool);
+                UseRightController((bool)o);
                 break;
             case ViewEvent.Brake:
-                SetBrakeState(bool.Parse(o.ToString()));
+                SetBrakeState((bool)o);
                 break;
             case ViewEvent.Throttle:
-                SetThrottle(bool.Parse(o.ToString()));
+                SetThrottle((bool)o);
                 break;
             case ViewEvent.Pause:
                 HidePanel();
@@ -28,14 +26,13 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView>
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Full:
-                UseFull(bool.Parse(o.ToString()));
+                UseFull((bool)o);
                 break;
             case ViewEvent.Horn:
                 SoundManager.Instance.PlayAudio("Car_Horn2");
                 break;
             case ViewEvent.CameraChange:
-                bool b = (bool)o;
-                if (b)
+                if ((bool)o)
                 {
                     GameMgr.Instance.SetCameraParent();
                 }  

@@ -26,16 +26,13 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
                 ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.ShowPanel();
                 break;
             case ViewEvent.SelectedMap:
-                int a = (int)o;
-                SelectedMap(a);
+                SelectedMap((int)o);
                 break;
             case ViewEvent.SelectedType:
-                int b = (int)o;
-                SelectedType(b);
+                SelectedType((int)o);
                 break;
             case ViewEvent.Locked:
-                int c = (int)o;
-                UnLockedMap(c);
+                UnLockedMap((int)o);
                 break;
             case ViewEvent.FreeCoins:
                 GameManager.GetFreeCoint();

@@ -24,7 +24,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
         else
         {
             base.ShowPanel();
-            go = Object.Instantiate(GameContext.gameContext.playShare[CarManager.Instance.currentCar.id].gameObject) as GameObject;
+            go = Object.Instantiate(GameContext.gameContext.playShare[CarManager.Instance.currentCar.id].gameObject);
             go.transform.parent = ViewComponent.MenuCarPoint;
             go.transform.localPosition = Vector3.zero;
             go.transform.localEulerAngles = Vector3.zero;

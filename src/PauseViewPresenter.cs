@@ -49,8 +49,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 SetDefCamera(index);
                 break;
             case ViewEvent.ControlChange:
-                int i = (int)o;
-                SetManager.Instance.ControlType = i;
+                SetManager.Instance.ControlType = (int)o;
                 SetDefController();
                 break;
             case ViewEvent.Game1:
@@ -102,8 +101,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
     public void SetDefController()
     {
         // A ControlType outside 0 to 2 leaves the current controller untouched.
-        int ty = SetManager.Instance.ControlType;
-        switch (ty)
+        switch (SetManager.Instance.ControlType)
         {
             case 0:
                 SetTiltController();

@@ -25,8 +25,7 @@ public class ShopViewPresenter : ViewPresenterMono<ShopViewPresenter, ShopView>
         switch (ve)
         {
             case ViewEvent.Shop:
-                int i = (int)o;
-                Shop(i);
+                Shop((int)o);
                 break;
             case ViewEvent.Back:
                 HidePanel();

@@ -44,9 +44,8 @@ public class ViewMono : MonoBehaviour
                 {
                     Debug.LogError(" Button has key");
                 }
-                var tempButton = btn;
-                btn.onClick.AddListener(() => { HandButton(tempButton.gameObject); });
-                ButtonDict[btn.name] = tempButton;
+                btn.onClick.AddListener(() => { HandButton(btn.gameObject); });
+                ButtonDict[btn.name] = btn;
             }
         }
     }
@@ -54,8 +53,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            return btn;
+            return ButtonDict[key];
         }
         return null;
     }
@@ -109,8 +107,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            btn.interactable = flag;
+            ButtonDict[key].interactable = flag;
         }
     }
 
@@ -119,16 +116,14 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            btn.gameObject.SetActive(flag);
+            ButtonDict[key].gameObject.SetActive(flag);
         }
     }
     protected virtual void SetImageState(string key, bool flag)
     {
         if (ImgDict.ContainsKey(key))
         {
-            var img = ImgDict[key];
-            img.gameObject.SetActive(flag);
+            ImgDict[key].gameObject.SetActive(flag);
         }
     }
     /// <summary>
