@@ -665,12 +665,12 @@ public class CarsView : ViewMono
         if (isShow)
         {
             CarPos.gameObject.SetActive(false);
-            ImgDict["imgBonus"].gameObject.SetActive(true);
+            ImgDict[imgBonus].gameObject.SetActive(true);
         }
         else
         {
             CarPos.gameObject.SetActive(true);
-            ImgDict["imgBonus"].gameObject.SetActive(false);
+            ImgDict[imgBonus].gameObject.SetActive(false);
         }
     }
 }

@@ -223,7 +223,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.SpeedLevel == 4)
+        if (CarManager.Instance.currentCar.SpeedMax)
         {
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -248,7 +248,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.BrakeLevel == 4)
+        if (CarManager.Instance.currentCar.BrakeMax)
         {
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -272,7 +272,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.FuelLevel == 4)
+        if (CarManager.Instance.currentCar.FuelMax)
         {
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -296,7 +296,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.AccLevel == 4)
+        if (CarManager.Instance.currentCar.AccMax)
         {
             ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
             return;
