@@ -81,28 +81,28 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 GameManager.ShareOther();
                 break;
             case ViewEvent.Rank:
-                int a = PlayerManager.Instance.player.Score0;
-                if (PlayerManager.Instance.player.Score1 > a)
+                int rankScore = PlayerManager.Instance.player.Score0;
+                if (PlayerManager.Instance.player.Score1 > rankScore)
                 {
-                    a = PlayerManager.Instance.player.Score1;
+                    rankScore = PlayerManager.Instance.player.Score1;
                 }
-                if (PlayerManager.Instance.player.Score2 > a)
+                if (PlayerManager.Instance.player.Score2 > rankScore)
                 {
-                    a = PlayerManager.Instance.player.Score2;
+                    rankScore = PlayerManager.Instance.player.Score2;
                 }
-                GameManager.ShowLeaderboardsRequested(a, 1);
+                GameManager.ShowLeaderboardsRequested(rankScore, 1);
                 break;
             case ViewEvent.Level:
-                int b = PlayerManager.Instance.player.Score0;
-                if (PlayerManager.Instance.player.Score1 > b)
+                int achievementScore = PlayerManager.Instance.player.Score0;
+                if (PlayerManager.Instance.player.Score1 > achievementScore)
                 {
-                    b = PlayerManager.Instance.player.Score1;
+                    achievementScore = PlayerManager.Instance.player.Score1;
                 }
-                if (PlayerManager.Instance.player.Score2 > b)
+                if (PlayerManager.Instance.player.Score2 > achievementScore)
                 {
-                    b = PlayerManager.Instance.player.Score2;
+                    achievementScore = PlayerManager.Instance.player.Score2;
                 }
-                GameManager.ShowAchievementsRequested(b);
+                GameManager.ShowAchievementsRequested(achievementScore);
                 break;
             case ViewEvent.OpenShop:
                 ViewPresenterMono<ShopViewPresenter, ShopView>.Instance.ShowPanel();

@@ -29,13 +29,13 @@ public class GameMgr {
 	public int aiNum = 15;
 
 	/* Camera */
-	public Transform tran;
+	public Transform currentCameraParent;
 	public List<Transform> cameraParent;
 	public int currentCameraParentIndex = 0;
 	private Vector3 follow3;
 
 	/* Spanwer */
-	private Vector3 spawnParentTemp;
+	private Vector3 spawnParentPosition;
 
 	public GameState GameState{
 		get;
@@ -93,7 +93,7 @@ public class GameMgr {
 		cameraParent.Add (lineCarControl.cameraFollow3);
 		// CameraType indexes the four follow points above, so it must be 0 to 3.
 		currentCameraParentIndex = SetManager.Instance.CameraType;
-		tran = cameraParent[currentCameraParentIndex];
+		currentCameraParent = cameraParent[currentCameraParentIndex];
 		SetCarBodyRotate (currentCameraParentIndex);
 		follow3 = GamePlay.Instance.follow;
 
@@ -107,9 +107,9 @@ public class GameMgr {
 		InputSystem.inputSystem.lineCarControl = lineCarControl;
 
 		// The spawn parent keeps the car's x and y. GameUpdate only moves its z.
-		spawnParentTemp.x = lineCarControl.transform.position.x;
-		spawnParentTemp.y = lineCarControl.transform.position.y;
-		spawnParentTemp.z = lineCarControl.transform.position.z;
+		spawnParentPosition.x = lineCarControl.transform.position.x;
+		spawnParentPosition.y = lineCarControl.transform.position.y;
+		spawnParentPosition.z = lineCarControl.transform.position.z;
 	}
 
 	public void GameUpdate()
@@ -147,8 +147,8 @@ public class GameMgr {
 		GamePlay.Instance.CameraFollow3.position = follow3;
 
 		/* Spawner */
-		spawnParentTemp.z = lineCarControl.transform.position.z + 100;
-		spawnParent.transform.position = spawnParentTemp;
+		spawnParentPosition.z = lineCarControl.transform.position.z + 100;
+		spawnParent.transform.position = spawnParentPosition;
 		spawnParent.SpawnCar ();
 
 		// Distance is measured from the GamePlay origin and scaled by 0.001, so 2500 units reads
@@ -342,11 +342,11 @@ public class GameMgr {
 	{
 		// The first frame only reparents. Later frames ease position and rotation toward the new
 		// parent, closing about a sixth of the gap per frame at 60 fps, until within 0.001.
-		if (lineCarControl.cameraContnier.parent != tran) {
-			lineCarControl.cameraContnier.parent = tran;
+		if (lineCarControl.cameraContnier.parent != currentCameraParent) {
+			lineCarControl.cameraContnier.parent = currentCameraParent;
 		} else if (Vector3.Distance (lineCarControl.cameraContnier.localPosition, Vector3.zero) > 0.001f) {
 			lineCarControl.cameraContnier.localPosition = Vector3.Lerp (lineCarControl.cameraContnier.transform.localPosition, Vector3.zero, Time.deltaTime * 10);
-			lineCarControl.cameraContnier.rotation = Quaternion.Lerp (lineCarControl.cameraContnier.rotation, tran.rotation, Time.deltaTime * 10);
+			lineCarControl.cameraContnier.rotation = Quaternion.Lerp (lineCarControl.cameraContnier.rotation, currentCameraParent.rotation, Time.deltaTime * 10);
 		}
 	}
 
@@ -360,7 +360,7 @@ public class GameMgr {
 		if (currentCameraParentIndex == cameraParent.Count) {
 			currentCameraParentIndex = 0;
 		}
-		tran = cameraParent[currentCameraParentIndex];
+		currentCameraParent = cameraParent[currentCameraParentIndex];
 
 		SetCarBodyRotate (currentCameraParentIndex);
 	}
@@ -370,7 +370,7 @@ public class GameMgr {
 	/// </summary>
 	public void SetCameraParent(int index)
 	{
-		tran = cameraParent[index];
+		currentCameraParent = cameraParent[index];
 		SetCarBodyRotate (index);
 	}
 

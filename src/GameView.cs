@@ -33,7 +33,7 @@ public class GameView : ViewMono
         imgFull = ImgDict["imgFull"];
     }
 
-    private void BTN(GameObject go, bool b)
+    private void SendButtonState(GameObject go, bool b)
     {
         switch (go.name)
         {
@@ -101,12 +101,12 @@ public class GameView : ViewMono
 
     void OnUp(GameObject go)
     {
-        BTN(go, false);
+        SendButtonState(go, false);
     }
 
     void OnDown(GameObject go)
     {
-        BTN(go, true);
+        SendButtonState(go, true);
     }
 
     public void UpdateImgFull(float f)

@@ -6,7 +6,7 @@ using DoozyUI;
 
 public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
 {
-    GameObject go;
+    GameObject menuCar;
 
     protected override void InitPanel()
     {
@@ -24,12 +24,12 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
         else
         {
             base.ShowPanel();
-            go = Object.Instantiate(GameContext.gameContext.playShare[CarManager.Instance.currentCar.id].gameObject);
-            go.transform.parent = ViewComponent.MenuCarPoint;
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localEulerAngles = Vector3.zero;
-            go.transform.localScale = Vector3.one;
-            go.GetComponent<AudioListener>().enabled = false;
+            menuCar = Object.Instantiate(GameContext.gameContext.playShare[CarManager.Instance.currentCar.id].gameObject);
+            menuCar.transform.parent = ViewComponent.MenuCarPoint;
+            menuCar.transform.localPosition = Vector3.zero;
+            menuCar.transform.localEulerAngles = Vector3.zero;
+            menuCar.transform.localScale = Vector3.one;
+            menuCar.GetComponent<AudioListener>().enabled = false;
         }
         GameManager.GameStart();
     }
@@ -37,7 +37,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
     public override void HidePanel()
     {
         base.HidePanel();
-        Object.Destroy(go);
+        Object.Destroy(menuCar);
     }
 
     protected override void Execute(ViewEvent ve, object o)
@@ -68,29 +68,29 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Rank:
-                int a = PlayerManager.Instance.player.Score0;
-                if (PlayerManager.Instance.player.Score1 > a)
+                int rankScore = PlayerManager.Instance.player.Score0;
+                if (PlayerManager.Instance.player.Score1 > rankScore)
                 {
-                    a = PlayerManager.Instance.player.Score1;
+                    rankScore = PlayerManager.Instance.player.Score1;
                 }
-                if (PlayerManager.Instance.player.Score2 > a)
+                if (PlayerManager.Instance.player.Score2 > rankScore)
                 {
-                    a = PlayerManager.Instance.player.Score2;
+                    rankScore = PlayerManager.Instance.player.Score2;
                 }
-                GameManager.ShowLeaderboardsRequested(a, 1);
+                GameManager.ShowLeaderboardsRequested(rankScore, 1);
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Level:
-                int b = PlayerManager.Instance.player.Score0;
-                if (PlayerManager.Instance.player.Score1 > b)
+                int achievementScore = PlayerManager.Instance.player.Score0;
+                if (PlayerManager.Instance.player.Score1 > achievementScore)
                 {
-                    b = PlayerManager.Instance.player.Score1;
+                    achievementScore = PlayerManager.Instance.player.Score1;
                 }
-                if (PlayerManager.Instance.player.Score2 > b)
+                if (PlayerManager.Instance.player.Score2 > achievementScore)
                 {
-                    b = PlayerManager.Instance.player.Score2;
+                    achievementScore = PlayerManager.Instance.player.Score2;
                 }
-                GameManager.ShowAchievementsRequested(b);
+                GameManager.ShowAchievementsRequested(achievementScore);
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Set:

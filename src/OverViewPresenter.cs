@@ -63,21 +63,21 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
 
     public int Score()
     {
-        int a = -1;
+        int bestScore = -1;
         switch (MapManager.Instance.currentMap.type)
         {
             case Map.Type.One:
-                a = PlayerManager.Instance.player.Score0;
+                bestScore = PlayerManager.Instance.player.Score0;
                 break;
             case Map.Type.Two:
-                a = PlayerManager.Instance.player.Score1;
+                bestScore = PlayerManager.Instance.player.Score1;
                 break;
             case Map.Type.Timer:
-                a = PlayerManager.Instance.player.Score2;
+                bestScore = PlayerManager.Instance.player.Score2;
                 break;
             default:
                 break;
         }
-        return a;
+        return bestScore;
     }
 }

@@ -49,20 +49,20 @@ public class ShopViewPresenter : ViewPresenterMono<ShopViewPresenter, ShopView>
         switch (i)
         {
             case 0:
-                Shop0(1, 1000);
+                BuyTickets(1, 1000);
                 break;
             case 4:
-                Shop0(10, 10000);
+                BuyTickets(10, 10000);
                 break;
         }
     }
 
-    private void Shop0(int dia, int coin)
+    private void BuyTickets(int tickets, int coins)
     {
         // Tickets are added and the labels refreshed only when GetCoins returns true.
-        if (PlayerManager.Instance.GetCoins(coin))
+        if (PlayerManager.Instance.GetCoins(coins))
         {
-            PlayerManager.Instance.AddTickets(dia);
+            PlayerManager.Instance.AddTickets(tickets);
             UpdateCoinsTickets();
         }
         else
