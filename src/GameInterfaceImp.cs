@@ -12,13 +12,13 @@ public class GameInterfaceImp : GameInterface
 		// only resumes the run, and only outside the Garage scene.
 		if (GameMgr.Instance.freeType == Free.FreeLife) {
 			/* Free for life */
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Garage") {
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != GameMgr.Instance.garageName) {
 				ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel ();
 				GameMgr.Instance.CotinueGame ();
 			}	
 		} else if (GameMgr.Instance.freeType == Free.FreeCar) {
 			/* Free for car */
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Garage") {
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == GameMgr.Instance.garageName) {
 				// In the Garage, every panel that shows the balance is refreshed so the reward
 				// appears at once.
 				PlayerManager.Instance.player.Coins += coins;
@@ -29,7 +29,7 @@ public class GameInterfaceImp : GameInterface
 			}
 		} else if (GameMgr.Instance.freeType == Free.FreeMap) {
 			/* Free for map */
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Garage") {
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != GameMgr.Instance.garageName) {
 				PlayerManager.Instance.player.Coins += coins;
 			}
 		}
