@@ -64,6 +64,7 @@ public class OverView : ViewMono {
     public override void ShowPanel()
     {
         base.ShowPanel();
+        ImgDict["imgCrashed"].gameObject.SetActive(false);
         Invoke("Show",1);
     }
     

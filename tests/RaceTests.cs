@@ -181,6 +181,27 @@ public class RaceTests
     }
 
     [Fact]
+    public void FreeLifeTakenAtOnceOnALaterCrashKeepsTheRunGoing()
+    {
+        using var game = new TestGame();
+        Race(game);
+        Crash(game);
+        game.Play("tap btnFree\npress btnThrottleA\nwait 1");
+        GameObject ai = PoolW.Instance.GetAICar();
+        ai.transform.position = At + new Vector3(0, 0, 3);
+        ai.SetActive(true);
+        string screen = game.Do("wait 0.3");
+        Assert.Contains("[OverView]", screen);
+        Assert.DoesNotContain("btnFree", screen);
+        Assert.Contains("buttons: btnFree, btnCancel", game.Do("wait 1"));
+        game.Do("tap btnFree");
+        float z = At.z;
+        screen = game.Play("press btnThrottleA\nwait 2");
+        Assert.DoesNotContain("(paused)", screen);
+        Assert.True(At.z > z + 5);
+    }
+
+    [Fact]
     public void OverRestartStartsFromZeroAndMenuLeadsToANewRunThatCanCrashAgain()
     {
         using var game = new TestGame();
