@@ -21,12 +21,18 @@ public class RaceTests
             + (timer ? "tap btnType2\n" : "") + "tap btnPlay\nwait 2");
     }
 
-    /// <summary>Puts a free AI car on the player's car and waits for the crash screen.</summary>
-    static string Crash(TestGame game)
+    /// <summary>Puts a free AI car just ahead of the player's car.</summary>
+    static void SendAICar()
     {
         GameObject ai = PoolW.Instance.GetAICar();
         ai.transform.position = At + new Vector3(0, 0, 3);
         ai.SetActive(true);
+    }
+
+    /// <summary>Puts a free AI car on the player's car and waits for the crash screen.</summary>
+    static string Crash(TestGame game)
+    {
+        SendAICar();
         string screen = game.Do("wait 1.5");
         Assert.Contains("buttons: btnFree, btnCancel", screen);
         return screen;
@@ -187,9 +193,7 @@ public class RaceTests
         Race(game);
         Crash(game);
         game.Play("tap btnFree\npress btnThrottleA\nwait 1");
-        GameObject ai = PoolW.Instance.GetAICar();
-        ai.transform.position = At + new Vector3(0, 0, 3);
-        ai.SetActive(true);
+        SendAICar();
         string screen = game.Do("wait 0.3");
         Assert.Contains("[OverView]", screen);
         Assert.DoesNotContain("btnFree", screen);
